@@ -18,12 +18,12 @@ public class CrumblePlatform : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        Crumble();
     }
 
     private void Crumble()
     {
-        if (Begin = true)
+        if (Begin)
         {
             timer += Time.deltaTime;
             if (timer >= WarningTime)
