@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -140,7 +141,8 @@ public static class Program
                 }
                 foreach (var p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
-                    text.Append($" {p.Name}={Describe(p.GetValue(c))}");
+                    var value = p.GetValue(c);
+                    text.Append(value is IReadOnlyDictionary<string, object> held ? string.Concat(held.Select(h => $" {h.Key}={Describe(h.Value)}")) : $" {p.Name}={Describe(value)}");
                 }
             }
         }

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public const float Forward = -83, Back = 97, Left = -173, Right = 7;
+    public const float Forward = -83, Back = 97, Left = -173, Right = 7, HalfLeft = -128;
 
     static readonly string[] StarNames =
     {
@@ -235,13 +235,15 @@ public static class Scenes
         }
         GameObject Solid(string name, Vector3 position, float x, float y, float z) => Box(Make(name, null, position), x, y, z);
 
-        // Forward: star melons, candy, the rainbow trail, the shortcut, the glass and the gateway.
+        // Forward: star melons 1 to 4, candy, the rainbow trail, the shortcut, the glass and the gateway.
+        // Half left: star melons 6 to 12.
         Checkpoint(1, Lane(0, 0));
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 11; i++)
         {
-            var (melon, sound, sparkle) = Pickup("Star Melon " + (i + 1), Lane(Forward, 4 + 2 * i, 1.5f));
+            int id = i < 4 ? i : i + 1;
+            var (melon, sound, sparkle) = Pickup("Star Melon " + (id + 1), i < 4 ? Lane(Forward, 4 + 2 * i, 1.5f) : Lane(HalfLeft, 2 * i - 4, 1.5f));
             Box(melon, 1, 1, 1);
-            Add<Collect_Melon>(melon, m => { m.StarID = i; m.self = melon; m.AudioObject = sound; m.ParticleObject = sparkle; });
+            Add<Collect_Melon>(melon, m => { m.StarID = id; m.self = melon; m.AudioObject = sound; m.ParticleObject = sparkle; });
         }
         Add<Collect_Candy>(Box(Make("Candy", null, Lane(Forward, 12, 1.5f)), 1, 1, 1, true));
         Checkpoint(2, Lane(Forward, 14));

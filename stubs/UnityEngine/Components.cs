@@ -27,6 +27,8 @@ namespace UnityEngine
     {
         [NonSerialized] readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
+        public IReadOnlyDictionary<string, object> Parameters => parameters;
+
         public void SetTrigger(string name) => parameters[name] = true;
 
         public void SetBool(string name, bool value) => parameters[name] = value;
