@@ -35,8 +35,8 @@ public class CheckpointManager : MonoBehaviour
         // red.
         if(Checkpoint[CurrentCheckpointID].GetComponent<CheckpointID>().FlagSprite.sprite != GreenFlagSprite)
         {
-            Checkpoint[CurrentCheckpointID].GetComponent<CheckpointID>().FlagSprite.sprite = GreenFlagSprite;
             Checkpoint[PreviousCheckpointID].GetComponent<CheckpointID>().FlagSprite.sprite = RedFlagSprite;
+            Checkpoint[CurrentCheckpointID].GetComponent<CheckpointID>().FlagSprite.sprite = GreenFlagSprite;
         }
 
     }

@@ -85,7 +85,9 @@ public class Collect_RainbowTrail : MonoBehaviour
         activate = false;
         timer = 0;
         collectedObjects.Clear();
-        // Restores whichever main track is current, since trail music had muted it.
+        // Stops the trail music and restores whichever main track is current, since trail music
+        // had muted it.
+        Music.Stop();
         URO.AM.SetMainMusic();
         HideAll();
         OriginObj.SetActive(true);

@@ -24,8 +24,8 @@ public class Enemy_Mover : MonoBehaviour
 
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         Patrol();
     }

@@ -39,7 +39,7 @@ public class HUD_Fade : MonoBehaviour
         CheckifPlayerIdle();
         CheckPlayerInput();
 
-        if (HUDstate == 1)
+        if (HUDstate == 1 && !PI.isMoving)
         {
             IdleCounter();
         }

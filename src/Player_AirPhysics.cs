@@ -14,9 +14,9 @@ public class Player_AirPhysics : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies Gravity along Y every frame that URO.PC.isOnGround is false.
+    /// Applies Gravity along Y every physics step that URO.PC.isOnGround is false.
     /// </summary>
-    void Update()
+    void FixedUpdate()
     {
         if (!URO.PC.isOnGround){
             RB.AddForce(new Vector3(0, Gravity, 0));

@@ -391,9 +391,9 @@ public class Player_Controller : MonoBehaviour
         if(XZmag > MaxLandSpeed){
             Vector3 NewVelocity = RB.velocity;
             float MagSave = RB.velocity.y;
-            // Clamps the whole vector, then restores Y, so vertical speed is never capped here.
+            // Clamps the horizontal part, then restores Y, so vertical speed is never capped here.
             // For example, (6,0,8) with a cap of 5 becomes (3,0,4).
-            NewVelocity = Vector3.ClampMagnitude(NewVelocity, MaxLandSpeed);
+            NewVelocity = Vector3.ClampMagnitude(new Vector3(NewVelocity.x, 0, NewVelocity.z), MaxLandSpeed);
             
 
             NewVelocity.y = MagSave;
@@ -406,7 +406,7 @@ public class Player_Controller : MonoBehaviour
             float MagSaveX = RB.velocity.x;
             float MagSaveZ = RB.velocity.z;
             // Restoring X and Z afterwards means only Y is reduced, whether rising or falling.
-            NewVelocity = Vector3.ClampMagnitude(NewVelocity, MaxFallingSpeed);
+            NewVelocity = Vector3.ClampMagnitude(new Vector3(0, NewVelocity.y, 0), MaxFallingSpeed);
             
 
             NewVelocity.x = MagSaveX;

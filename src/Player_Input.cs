@@ -50,7 +50,7 @@ public class Player_Input : MonoBehaviour
     {
     
         // Read in Update, because key-down is true for one frame only.
-        if (Input.GetKeyDown(JumpKey) || (Input.GetKeyDown(JumpKey4)) || (Input.GetKeyDown(JumpKey3))){
+        if (Input.GetKeyDown(JumpKey) || (Input.GetKeyDown(JumpKey2)) || (Input.GetKeyDown(JumpKey4)) || (Input.GetKeyDown(JumpKey3))){
             PC.Jump();
         }
 
@@ -172,7 +172,7 @@ public class Player_Input : MonoBehaviour
             }
 
         }
-        else{
+        else if(!Input.GetKeyDown(Controls)){
             isHUDPromptDown = false;
         }
     }

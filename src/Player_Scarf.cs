@@ -21,21 +21,21 @@ public class Player_Scarf : MonoBehaviour
     void Update()
     {
         if(pc.jumpCount == 0){
-            if(PlayerScarf.GetComponent<MeshRenderer>().material != ScarfMats[0]){
+            if(PlayerScarf.GetComponent<MeshRenderer>().sharedMaterial != ScarfMats[0]){
                 PlayerScarf.GetComponent<MeshRenderer>().material = ScarfMats[0];
                 PlayerShoe[0].GetComponent<MeshRenderer>().material = ScarfMats[0];
                 PlayerShoe[1].GetComponent<MeshRenderer>().material = ScarfMats[0];
             }
         }
         else if(pc.jumpCount == 1){
-            if(PlayerScarf.GetComponent<MeshRenderer>().material != ScarfMats[1]){
+            if(PlayerScarf.GetComponent<MeshRenderer>().sharedMaterial != ScarfMats[1]){
                 PlayerScarf.GetComponent<MeshRenderer>().material = ScarfMats[1];
                 PlayerShoe[0].GetComponent<MeshRenderer>().material = ScarfMats[1];
                 PlayerShoe[1].GetComponent<MeshRenderer>().material = ScarfMats[1];
             }
         }
         else if (pc.jumpCount == 2){
-            if(PlayerScarf.GetComponent<MeshRenderer>().material != ScarfMats[2]){
+            if(PlayerScarf.GetComponent<MeshRenderer>().sharedMaterial != ScarfMats[2]){
                 PlayerScarf.GetComponent<MeshRenderer>().material = ScarfMats[2];
                 
                 PlayerShoe[0].GetComponent<MeshRenderer>().material = ScarfMats[2];

@@ -12,7 +12,6 @@ public class RandomAudio : MonoBehaviour
     }
     private void Awake() 
     {
-        PlaySound();
     } 
 
     private void OnEnable() 

@@ -19,8 +19,8 @@ public class WindowManager : MonoBehaviour
 
     void OnApplicationFocus(bool focus)
     {
-        // The scale is saved only on the first loss of focus, so a pause state of 0 is restored
-        // rather than forced to 1.
+        // The scale is saved on each loss of focus, so a pause state of 0 is restored rather than
+        // forced to 1.
         if (!engage && !focus)
         {
             timeflow = Time.timeScale;
@@ -36,6 +36,7 @@ public class WindowManager : MonoBehaviour
             {
                 Time.timeScale = timeflow;
                 AudioListener.pause = false;
+                engage = false;
             }
         }
         

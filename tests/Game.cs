@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 static class Game
 {
-    public const string ToCheckpoint3 = "hold RightArrow 50;hold W 20;hold W+Space 40;hold W 20";
+    public const string ToCheckpoint3 = "hold RightArrow 50;hold W 15;hold W+Space 40;hold W 20";
 
     public static int Scene => SceneManager.GetActiveScene().buildIndex;
     public static Player_Controller PC => Get<Player_Controller>("Player");

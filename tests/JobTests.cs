@@ -92,6 +92,8 @@ public class JobTests
         float rising = Body.velocity.y;
         Do("wait 1");
         Assert.Equal(rising - 0.5f, Body.velocity.y, 3);
+        Do("focus off;wait 20;focus on;wait 1");
+        Assert.Equal(rising - 1, Body.velocity.y, 3);
         Do("wait 8;press Space;wait 1");
         Assert.Equal(2, PC.jumpCount);
         Assert.Same(colours[2], scarf.material);
@@ -109,7 +111,7 @@ public class JobTests
         Assert.Equal(0, PC.jumpCount);
         int walked = Until(() => !PC.isOnGround, "hold W 1");
         Assert.InRange(walked, 16, 18);
-        Assert.Equal(2, Position.y, 3);
+        Assert.Equal(2 - 25 * 0.02f * 0.02f, Position.y, 3);
         Assert.Equal(1, PC.jumpCount);
     }
 
@@ -262,7 +264,7 @@ public class JobTests
         Assert.Equal(-1, Along(), 3);
 
         Load(3);
-        Do(ToCheckpoint3 + ";hold W 85;hold W+Space 40;hold W 10;hold W+Space 18;hold W+Space 40;hold W 20");
+        Do(ToCheckpoint3 + ";hold W 85;hold W+Space 40;hold W 10;hold W+Space 18;hold W+Space 40;hold W 10");
         var checkpoint = Find("Checkpoint 6").transform.position;
         Near(checkpoint, Position, 2);
         Until(() => Count("Death Fade(Clone)") == 1, "hold W 1", 40);
@@ -275,6 +277,10 @@ public class JobTests
         Assert.True(mover.transform.position.z > Find("Mover Stop B").transform.position.z - 1.5f);
         Until(() => mover.velocity.z > 0);
         Assert.True(mover.transform.position.z < Find("Mover Stop A").transform.position.z + 1.5f);
+        Do("wait 10");
+        var before = mover.transform.position;
+        Do("focus off;wait 50;focus on;wait 1");
+        Assert.InRange((mover.transform.position - before).magnitude, 0, 0.02f);
     }
 
     [Fact]
@@ -373,6 +379,8 @@ public class JobTests
         Assert.True(fade.HUDon);
         Do("press S");
         Assert.False(fade.HUDon);
+        Do("hold W 60");
+        Assert.False(fade.HUDon);
         Do("press C");
         Assert.True(hud.ExtraHelp.activeSelf && hud.Help_Anim.GetBool("Fade In") && fade.HUDon);
         Do("press C");
@@ -412,6 +420,8 @@ public class JobTests
         Do("focus on");
         Assert.Equal(1, Time.timeScale);
         Assert.False(AudioListener.pause);
+        Do("press Escape;focus off;focus on");
+        Assert.Equal(0, Time.timeScale);
     }
 
     [Fact]

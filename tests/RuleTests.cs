@@ -55,8 +55,8 @@ public class RuleTests
     {
         Load(3);
         Do("wait 1;hold LeftShift+S 12;hold LeftShift+S+Space 3");
-        Assert.Equal(9 - 25 * 0.02f, Body.velocity.y, 3);
-        Assert.InRange(new Vector3(Body.velocity.x, 0, Body.velocity.z).magnitude, 0, 10 + 30 * 0.02f);
+        Assert.Equal(9 - 2 * 25 * 0.02f, Body.velocity.y, 3);
+        Assert.Equal(10 + 30 * 0.02f, new Vector3(Body.velocity.x, 0, Body.velocity.z).magnitude, 3);
     }
 
     [Fact]
@@ -65,6 +65,8 @@ public class RuleTests
         Load(3);
         var checkpoints = Get<CheckpointManager>("URO");
         SpriteRenderer first = Get<SpriteRenderer>("Flag 1"), second = Get<SpriteRenderer>("Flag 2");
+        Do("wait 1");
+        Assert.Same(checkpoints.GreenFlagSprite, first.sprite);
         Until(() => checkpoints.PlayerCheckpointID == 1, "hold W 1");
         Assert.Same(checkpoints.GreenFlagSprite, second.sprite);
         Assert.Same(checkpoints.RedFlagSprite, first.sprite);
@@ -86,6 +88,7 @@ public class RuleTests
         Until(() => trail.OriginObj.activeSelf, "wait 1", 20);
         Assert.All(trail.TrailObjects, m => Assert.False(m.activeSelf));
         Assert.Empty(trail.collectedObjects);
+        Assert.False(trail.Music.isPlaying);
         Assert.Equal(AudioManager.Volume_Music, Get<AudioSource>("Bonus Music").volume);
         Assert.Equal(4, Get<DataManager>("URO").StarCount);
     }
