@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Debug = UnityEngine.Debug;
-
 /// <summary>
 /// Moves between Position1 and Position2 in FixedUpdate and reverses when a point is reached
 /// exactly.
