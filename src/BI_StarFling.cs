@@ -55,8 +55,7 @@ public class BI_StarFling : MonoBehaviour
     public void FindPosition()
     {
         // Requires a scene object named "StarPosition" when this object is spawned.
-        GameObject Pos = GameObject.Find("StarPosition");
-        Position = Pos.transform;
+        Position = GameObject.Find("StarPosition").transform;
 
     }
 }

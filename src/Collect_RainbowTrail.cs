@@ -66,8 +66,8 @@ public class Collect_RainbowTrail : MonoBehaviour
         // Each melon is reset so one collected on a failed attempt can be taken again.
         for (int i = 0; i < TrailObjects.Count; i++)
         {
-            TrailObjects[i].gameObject.SetActive(true);
-            TrailObjects[i].gameObject.GetComponent<Collect_RainbowMelon>().Reactivate();
+            TrailObjects[i].SetActive(true);
+            TrailObjects[i].GetComponent<Collect_RainbowMelon>().Reactivate();
         }
             
     }
@@ -76,7 +76,7 @@ public class Collect_RainbowTrail : MonoBehaviour
     {
         for (int i = 0; i < TrailObjects.Count; i++)
         {
-            TrailObjects[i].gameObject.SetActive(false);
+            TrailObjects[i].SetActive(false);
         }
     }
 

@@ -175,9 +175,8 @@ public class HUDManager : MonoBehaviour
 
     public void FlingStar()
     {
-        Transform target = URO.PC.transform;
         // Spawned at the player, then unparented so it flies independently of player movement.
-        GameObject obj = Instantiate(StarFlingObj, target);
+        GameObject obj = Instantiate(StarFlingObj, URO.PC.transform);
         obj.transform.parent = null;
     }
 

@@ -90,7 +90,7 @@ public class MovingPlatform : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.gameObject.GetComponent<MovingTag>()) 
+        if (col.gameObject.GetComponent<MovingTag>()) 
         {
             TurnAround();
         }

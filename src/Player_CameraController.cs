@@ -37,12 +37,9 @@ public class Player_CameraController : MonoBehaviour
 
     void CameraFollow()
     {
-        Vector3 PlayerPosition = new Vector3(PlayerTransform.position.x, PlayerTransform.position.y, PlayerTransform.position.z);
-        Vector3 CameraRigPosition = new Vector3(CameraPivotRigTransform.position.x, CameraPivotRigTransform.position.y, CameraPivotRigTransform.position.z);
-
         // Lerp from player to rig: 1 puts this exactly on the rig, while 0.9 sits 10% of the way
         // back toward the player.
-        transform.position = Vector3.Lerp(PlayerPosition, CameraRigPosition, FollowInterpolant);
+        transform.position = Vector3.Lerp(PlayerTransform.position, CameraPivotRigTransform.position, FollowInterpolant);
     }
 
     void OnTriggerEnter(Collider other){

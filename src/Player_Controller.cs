@@ -106,8 +106,6 @@ public class Player_Controller : MonoBehaviour
     private bool onetimeone;
     private bool onetimetwo;
 
-    private GameObject partobj;
-
     private Vector3 dir;
 
     void Start()
@@ -202,9 +200,7 @@ public class Player_Controller : MonoBehaviour
 
         // Spawns one unparented run particle per physics step while running on ground.
         if (IsRunning && isOnGround){
-            Vector3 PartSpawn = PartRunTrans.position;
-
-            partobj = Instantiate(PartRun, PartSpawn, RB.rotation);
+            Instantiate(PartRun, PartRunTrans.position, RB.rotation);
         }
         if (!PI.isMoving){
             onetimetwo = false;
@@ -342,28 +338,22 @@ public class Player_Controller : MonoBehaviour
                 // or movement is released.
                 if (onetimeone == false){
                     
-                    var po = new Vector3(dir.x * RunStartSpeed, 0, dir.z * RunStartSpeed);
-                    RB.AddForce(po, ForceMode.VelocityChange);
+                    RB.AddForce(new Vector3(dir.x * RunStartSpeed, 0, dir.z * RunStartSpeed), ForceMode.VelocityChange);
                     onetimeone = true;
 
                 }
                 // This continuous acceleration is bounded by SpeedCap on the next step.
-                var yo = new Vector3(dir.x * RunSpeed, 0, dir.z * RunSpeed);
-                RB.AddForce(yo, 
-                ForceMode.Acceleration);
+                RB.AddForce(new Vector3(dir.x * RunSpeed, 0, dir.z * RunSpeed), ForceMode.Acceleration);
             }
         }
         else if ((!IsRunning) && (PI.isMoving)){
             // In the air or in a fan, walking adds velocity so outside forces keep acting. On the
             // ground, velocity is set outright and keeps its Y.
             if ((!isOnGround) || (isInFan)){
-                var pp = new Vector3(dir.x * WalkStartSpeed, 0, dir.z * WalkStartSpeed);
-                RB.AddForce(pp, ForceMode.VelocityChange);
+                RB.AddForce(new Vector3(dir.x * WalkStartSpeed, 0, dir.z * WalkStartSpeed), ForceMode.VelocityChange);
             }
             else{             
-                var oo = new Vector3(dir.x * WalkSpeed, RB.velocity.y, dir.z * WalkSpeed);
-
-                RB.velocity = oo;
+                RB.velocity = new Vector3(dir.x * WalkSpeed, RB.velocity.y, dir.z * WalkSpeed);
             }
         }
         else if ((!IsRunning) && (!PI.isMoving) && (GC.CollisionCount > 0) && (!isInFan)){

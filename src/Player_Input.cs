@@ -97,7 +97,7 @@ public class Player_Input : MonoBehaviour
 
         if (Input.GetKeyDown(RunA)){
             var obj = Instantiate(SprintPart, PC.transform);
-            obj.transform.Rotate(0, PC.PlayerModelTransform.transform.rotation.eulerAngles.y, 0);
+            obj.transform.Rotate(0, PC.PlayerModelTransform.rotation.eulerAngles.y, 0);
         }
         
     }

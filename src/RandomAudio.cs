@@ -26,11 +26,9 @@ public class RandomAudio : MonoBehaviour
     }
 
     public void PlaySound(){
-        int x = 0;
-
         // Int Random.Range excludes its upper bound, so x is always a valid index; an empty list
         // throws.
-        x = Random.Range(0, AudioList.Count);
+        int x = Random.Range(0, AudioList.Count);
         AudioList[x].PlayOneShot(AudioList[x].clip);
     }
     
