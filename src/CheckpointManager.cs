@@ -59,17 +59,17 @@ public class CheckpointManager : MonoBehaviour
     {
         Debug.Log("Respawn");
         // Blocks overlapping respawns while a cycle is running.
-        if(!onetime)
+        if(!isRespawning)
         {
             StartCoroutine(RespawnCycle());
         }
         
     }
 
-    bool onetime;
+    bool isRespawning;
     IEnumerator RespawnCycle()
     {
-        onetime = true;
+        isRespawning = true;
         URO.PC.Anim_Player.SetTrigger("DeadStart");
 
         Instantiate(URO.HM.DeathFade);
@@ -78,6 +78,6 @@ public class CheckpointManager : MonoBehaviour
         yield return new WaitForSeconds(2.35f);
         URO.PC.transform.position = Checkpoint[PlayerCheckpointID].transform.position;
         yield return new WaitForSeconds(2);
-        onetime = false;
+        isRespawning = false;
     }
 }

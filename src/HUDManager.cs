@@ -73,7 +73,7 @@ public class HUDManager : MonoBehaviour
 
     }
 
-    private bool once;
+    private bool musicSwapped;
 
     /// <summary>
     /// StarID indexes StarNames, ChecklistStars and StarChecklist, so those arrays must line up and
@@ -132,11 +132,11 @@ public class HUDManager : MonoBehaviour
 
     public void UpdateMusic()
     {
-        // The once flag keeps the swap from repeating if this is called again at the same count.
-        if (URO.DM.StarCount == URO.DM.MinStarCount && !once)
+        // musicSwapped keeps the swap from repeating if this is called again at the same count.
+        if (URO.DM.StarCount == URO.DM.MinStarCount && !musicSwapped)
         {
             URO.AM.SwapMainMusic();
-            once = true;
+            musicSwapped = true;
         }
     }
 

@@ -103,7 +103,7 @@ public class Player_Controller : MonoBehaviour
 
     bool isInFan;
     
-    private bool onetimeone;
+    private bool runStartGiven;
     private bool onetimetwo;
 
     private Vector3 dir;
@@ -185,7 +185,7 @@ public class Player_Controller : MonoBehaviour
     
     /// <summary>
     /// Shift picks the land speed cap: MaxRunSpeed while held, MaxWalkSpeed otherwise. Clearing
-    /// onetimeone re-arms the one-off RunStartSpeed kick.
+    /// runStartGiven re-arms the one-off RunStartSpeed kick.
     /// </summary>
     public void Running(){
         if (Input.GetKey(KeyCode.LeftShift)){
@@ -194,7 +194,7 @@ public class Player_Controller : MonoBehaviour
         }
         else{
             IsRunning = false;
-            onetimeone = false;
+            runStartGiven = false;
             MaxLandSpeed = MaxWalkSpeed;
         }
 
@@ -204,10 +204,10 @@ public class Player_Controller : MonoBehaviour
         }
         if (!PI.isMoving){
             onetimetwo = false;
-            onetimeone = false;
+            runStartGiven = false;
         }
         if (!PI.isRunning){
-            onetimeone = false;
+            runStartGiven = false;
         }
     }
 
@@ -336,10 +336,10 @@ public class Player_Controller : MonoBehaviour
             if (PI.isMoving){
                 // RunStartSpeed is a one-off velocity kick per run. Running re-arms it when Shift
                 // or movement is released.
-                if (onetimeone == false){
+                if (runStartGiven == false){
                     
                     RB.AddForce(new Vector3(dir.x * RunStartSpeed, 0, dir.z * RunStartSpeed), ForceMode.VelocityChange);
-                    onetimeone = true;
+                    runStartGiven = true;
 
                 }
                 // This continuous acceleration is bounded by SpeedCap on the next step.
